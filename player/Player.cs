@@ -216,10 +216,10 @@ public class Player
         Transform t => (OnScreen(t.gameObject) ? "on screen" : "off screen") + (t.name == "mainCamera" ? " turned " + t.localEulerAngles : ""),
         Text t => "text " + Text(t.text ?? ""),
         Image i => "image " + (i.sprite?.name ?? "none") + (i.color.a < 1 ? " alpha " + Math.Max(i.color.a, 0).ToString("0.00", CultureInfo.InvariantCulture) : ""),
-        AudioSource a => (a.isPlaying ? "sound: " : "sound stopped: ") + (a.clip?.name ?? a.name) + "#" + a.playCount,
-        ParticleSystem p => "particles playing#" + p.playCount,
-        Animator a => "animator " + a.last + "#" + a.setCount,
-        Animation a => "animation " + a.last + "#" + a.playCount,
+        AudioSource a => (a.isPlaying ? "sound: " : "sound stopped: ") + (a.clip?.name ?? a.name) + "\u001f" + a.playCount,
+        ParticleSystem p => "particles playing\u001f" + p.playCount,
+        Animator a => "animator " + a.last + "\u001f" + a.setCount,
+        Animation a => "animation " + a.last + "\u001f" + a.playCount,
         Light l => "light " + l.intensity.ToString("0.0#", CultureInfo.InvariantCulture),
         Canvas v => "canvas " + (v.enabled ? "shown" : "hidden"),
         _ => null,
@@ -231,8 +231,8 @@ public class Player
     void Changes()
     {
         foreach (var (c, s) in Snapshot())
-            if (before.TryGetValue(c, out var old) ? old != s : s.Contains('#') && !s.EndsWith("#0"))
-                lines.Add((s.StartsWith("sound") ? "" : c.name + ": ") + s.Split('#')[0]);
+            if (before.TryGetValue(c, out var old) ? old != s : s.Contains('\u001f') && !s.EndsWith("\u001f0"))
+                lines.Add((s.StartsWith("sound") ? "" : c.name + ": ") + s.Split('\u001f')[0]);
     }
 
     /// <summary>The whole screen: texts, images with their sprites, what is on screen.</summary>

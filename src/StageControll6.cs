@@ -233,6 +233,7 @@ public class StageControll6 : MonoBehaviour
 	  	       subCamera.SetActive(true);
 	  	       subsubCamera.SetActive(true);
 			    objectNo = 14;
+			    zoomCnt = 0;
     		} else if (hit.collider.gameObject == cabinet06.gameObject) {
 	  	       subCamera.transform.position = new Vector3(-1.05f,1.10f,-2.6f);
 	  	       subCamera.transform.localEulerAngles = new Vector3(0,180,0);
