@@ -40,6 +40,18 @@ static class Game
     public static string Repeat(this Player p, string command, int times) =>
         p.Play(Enumerable.Repeat(command, times).ToArray());
 
+    /// <summary>"examine X": a tap opens its view, a tap inside selects it.</summary>
+    public static string Examine(this Player p, string name) => p.Play("tap " + name, "tap " + name);
+
+    public static string Next(this Player p, int times = 1) => p.Repeat("click pushNext", times);
+
+    /// <summary>What PlayerPrefs hold on disk, as the next run would read them.</summary>
+    public static int Saved(string key)
+    {
+        PlayerPrefs.Reload();
+        return PlayerPrefs.GetInt(key, -1);
+    }
+
     /// <summary>
     /// Serves stubs/downloads on 127.0.0.1 while it lives, and points WWW at it.
     /// </summary>
