@@ -43,6 +43,10 @@ static class Game
     /// <summary>"examine X": a tap opens its view, a tap inside selects it.</summary>
     public static string Examine(this Player p, string name) => p.Play("tap " + name, "tap " + name);
 
+    /// <summary>Whether the printed screen lists the object as on screen.</summary>
+    public static bool Shown(string output, string name) =>
+        output.Split('\n').Last(l => l.StartsWith("on screen: "))["on screen: ".Length..].Split(", ").Contains(name);
+
     public static string Next(this Player p, int times = 1) => p.Repeat("click pushNext", times);
 
     /// <summary>What PlayerPrefs hold on disk, as the next run would read them.</summary>
