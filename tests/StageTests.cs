@@ -4,8 +4,9 @@ using Xunit;
 /// <summary>S1–S10: each stage played to its clear from the player, and its refused mistake.</summary>
 public class StageTests
 {
-    static void Cleared(string output, int nextStage, int bit, string nextScene)
+    static void Cleared(Player p, string output, int nextStage, int bit, string nextScene)
     {
+        output += p.Do("wait 0.1");
         Assert.Equal(nextStage, TitleControll.g_info_gameStage);
         Assert.Equal(0, TitleControll.g_info_gameStep);
         Assert.NotEqual(0, Game.Saved("Select") & bit);
@@ -55,7 +56,7 @@ public class StageTests
         Assert.Contains("itemImage2[0]: image item_guns", p.Do("click item01Select"));
         Assert.Contains("弾丸を使用した", p.Examine("mummy01"));
         Assert.Contains("mummy01: animator Death2", p.Next());
-        Cleared(p.Next(9), 1, 1, "School Corridor");
+        Cleared(p, p.Next(9), 1, 1, "School Corridor");
     }
 
     [Fact]
@@ -84,7 +85,7 @@ public class StageTests
         p.Next();
         p.Do("click item05Select");
         Assert.Contains("カギを開けた", p.Examine("door01"));
-        Cleared(p.Next(3), 2, 2, "Classroom");
+        Cleared(p, p.Next(3), 2, 2, "Classroom");
     }
 
     [Fact]
@@ -117,7 +118,7 @@ public class StageTests
         p.Next();
         p.Do("click item03Select");
         Assert.Contains("弾丸を使用した", p.Examine("mummy01"));
-        Cleared(p.Next(9), 3, 4, "School Restroom_WOMEN");
+        Cleared(p, p.Next(9), 3, 4, "School Restroom_WOMEN");
     }
 
     [Fact]
@@ -156,7 +157,7 @@ public class StageTests
         p.Do("click item03Select");
         Assert.Contains("\"溶剤３をサビにふりかけた\"", p.Examine("window01"));
         using var server = new Game.Server();
-        Cleared(p.Next(7), 4, 8, "SCHOOL_twilight");
+        Cleared(p, p.Next(7), 4, 8, "SCHOOL_twilight");
     }
 
     [Fact]
@@ -183,7 +184,7 @@ public class StageTests
         var o = p.Play("click pushRight1", "click pushLeft2", "click pushRight3", "click pushRight3", "click pushRight3",
             "click pushLeft4", "click pushLeft4", "click pushLeft4");
         Assert.Contains("ロックが解除された", o);
-        Cleared(p.Next(5), 5, 16, "School Infirmery2");
+        Cleared(p, p.Next(5), 5, 16, "School Infirmery2");
     }
 
     [Fact]
@@ -225,7 +226,7 @@ public class StageTests
         p.Do("click item04Select");
         Assert.Contains("塩を使用した", p.Examine("ghost01"));
         using var server = new Game.Server();
-        Cleared(p.Next(5), 6, 32, "SCHOOL_twilight");
+        Cleared(p, p.Next(5), 6, 32, "SCHOOL_twilight");
     }
 
     [Fact]
@@ -260,7 +261,7 @@ public class StageTests
         p.Examine("door01");
         Assert.Contains("ロックが解除された", p.Play("click push8", "click push3", "click push0", "click push1", "click pushM"));
         using var server = new Game.Server();
-        Cleared(p.Next(6), 7, 64, "School Gymnasium");
+        Cleared(p, p.Next(6), 7, 64, "School Gymnasium");
     }
 
     [Fact]
@@ -284,7 +285,7 @@ public class StageTests
         }
         p.Examine("door01");
         using var server = new Game.Server();
-        Cleared(p.Next(7), 8, 128, "School Gymnasium");
+        Cleared(p, p.Next(7), 8, 128, "School Gymnasium");
     }
 
     [Fact]
@@ -309,7 +310,7 @@ public class StageTests
         Assert.Contains("壁が大きく動いた", p.Next());
         Assert.Contains("お札を手に入れた", p.Next());
         using var server = new Game.Server();
-        Cleared(p.Next(4), 9, 256, "School Gymnasium");
+        Cleared(p, p.Next(4), 9, 256, "School Gymnasium");
     }
 
     [Fact]

@@ -137,6 +137,8 @@ namespace UnityEngine
 
         public static void Frame()
         {
+            // このフレームで始まったコルーチンは次のフレームから進める
+            var waiting = coroutines.ToList();
             foreach (var mb in Behaviours().Where(b => !b.started && b.enabled).ToList())
             {
                 mb.started = true;
@@ -144,7 +146,7 @@ namespace UnityEngine
             }
             foreach (var mb in Behaviours().Where(b => b.started && b.enabled).ToList())
                 Call(mb, "Update");
-            foreach (var co in coroutines.ToList())
+            foreach (var co in waiting)
                 if (!co.done && Ready(co.waitFor)) Step(co);
             coroutines.RemoveAll(c => c.done);
         }
