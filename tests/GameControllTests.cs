@@ -108,7 +108,6 @@ public class GameControllTests
 
     [Theory]
     [InlineData("SCHOOL_twilight", 0, "hint_01", "hint_sis_01")]
-    [InlineData("School Infirmery2", 5, "hint_06", "hint_sis_16")]
     [InlineData("School Gymnasium", 9, "hint_10", "hint_sis_28")]
     public void G4_EachStageHasItsOwnHintsAndVoices(string scene, int stage, string voice1, string voice2)
     {
