@@ -221,7 +221,6 @@ public class Player
         Animator a => "animator " + a.last + "\u001f" + a.setCount,
         Animation a => "animation " + a.last + "\u001f" + a.playCount,
         Light l => "light " + l.intensity.ToString("0.0#", CultureInfo.InvariantCulture),
-        Canvas v => "canvas " + (v.enabled ? "shown" : "hidden"),
         _ => null,
     };
 

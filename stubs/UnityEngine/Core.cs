@@ -19,8 +19,6 @@ namespace UnityEngine
             var go = target as GameObject ?? (target as Component)?.gameObject;
             if (go != null) go.keepOnLoad = true;
         }
-
-        public override string ToString() => name;
     }
 
     public class SerializeField : Attribute { }

@@ -8,9 +8,7 @@ namespace AssetBundles
 {
     public class AssetBundleManager
     {
-        static string baseUrl;
-
-        public static void SetSourceAssetBundleURL(string url) => baseUrl = url;
+        public static void SetSourceAssetBundleURL(string url) { }
 
         public static IEnumerator Initialize() => null;
 

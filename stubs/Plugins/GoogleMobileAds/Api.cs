@@ -18,20 +18,14 @@ namespace GoogleMobileAds.Api
 
     public class AdSize
     {
-        public static readonly AdSize Banner = new AdSize(320, 50);
-        public readonly int width, height;
-        public AdSize(int width, int height) { this.width = width; this.height = height; }
+        public static readonly AdSize Banner = new AdSize();
     }
 
     public class AdFailedToLoadEventArgs : EventArgs { }
 
     public class CustomNativeEventArgs : EventArgs { }
 
-    public class Reward : EventArgs
-    {
-        public string Type;
-        public double Amount;
-    }
+    public class Reward : EventArgs { }
 
     public class BannerView
     {
@@ -76,7 +70,7 @@ namespace GoogleMobileAds.Api
         {
             loaded = false;
             Engine.output("ad: rewarded video shown and watched to the end");
-            OnAdRewarded?.Invoke(this, new Reward { Type = "hint", Amount = 1 });
+            OnAdRewarded?.Invoke(this, new Reward());
             OnAdClosed?.Invoke(this, EventArgs.Empty);
         }
     }
