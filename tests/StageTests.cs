@@ -70,8 +70,7 @@ public class StageTests
         Assert.Equal(0, TitleControll.g_info_gameStage);
     }
 
-    [Fact]
-    public void S2_TheLockerCodeGivesTheKeyToTheClassroom()
+    static Player CorridorWithTheFourMemos()
     {
         var p = Stage("School Corridor", 1);
         foreach (var locker in new[] { "locker01_7", "locker02_3", "locker03_5", "locker04_5" })
@@ -79,6 +78,13 @@ public class StageTests
             Assert.Contains("メモを見つけた", p.Examine(locker));
             p.Next();
         }
+        return p;
+    }
+
+    [Fact]
+    public void S2_TheLockerCodeGivesTheKeyToTheClassroom()
+    {
+        var p = CorridorWithTheFourMemos();
         Assert.Contains("4桁の数値を入力する", p.Examine("locker05_1"));
         Assert.Contains("ロックが解除された", p.Play("click push6", "click push3", "click push8", "click push3", "click pushM"));
         Assert.Contains("カギを見つけた", p.Next(2));
@@ -91,9 +97,7 @@ public class StageTests
     [Fact]
     public void S2_AWrongCodeIsRefused()
     {
-        var p = Stage("School Corridor", 1);
-        foreach (var locker in new[] { "locker01_7", "locker02_3", "locker03_5", "locker04_5" })
-            p.Play("tap " + locker, "tap " + locker, "click pushNext");
+        var p = CorridorWithTheFourMemos();
         p.Examine("locker05_1");
         Assert.Contains("間違い", p.Play("click push1", "click push2", "click push3", "click push4", "click pushM"));
         Assert.DoesNotContain("カギを見つけた", p.Next(2));
