@@ -31,12 +31,12 @@ public class OpenDoor : MonoBehaviour
         if (open)
         {
             // Smoothly rotate towards the target point.
-            transform.eulerAngles = Vector3.Slerp(transform.eulerAngles, openRot, Time.deltaTime * smooth);
+            transform.rotation = Quaternion.Slerp(transform.rotation, Quaternion.Euler(openRot), Time.deltaTime * smooth);
         }
         else if (!open)
         {
             // Smoothly rotate towards the target point.
-            transform.eulerAngles = Vector3.Slerp(transform.eulerAngles, defaultRot, Time.deltaTime * smooth);
+            transform.rotation = Quaternion.Slerp(transform.rotation, Quaternion.Euler(defaultRot), Time.deltaTime * smooth);
         }
     }
 }

@@ -30,6 +30,16 @@ public class ComponentTests
         od.open = false;
         Frames(120);
         Assert.Equal(180, door.transform.eulerAngles.y, 0);
+
+        // From yaw 0 the open pose is -90, read back as 270: the door turns the short way and settles.
+        var door0 = new GameObject("door0");
+        var od0 = door0.AddComponent<OpenDoor>();
+        Frames(1);
+        od0.open = true;
+        Frames(1);
+        Assert.InRange(door0.transform.eulerAngles.y, 340, 359.9f);
+        Frames(120);
+        Assert.Equal(270, door0.transform.eulerAngles.y, 0);
     }
 
     [Fact]

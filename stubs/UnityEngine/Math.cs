@@ -1,6 +1,6 @@
 /*
- * Stand-in for the Unity engine: vectors, colours, transforms, and the raycast that finds the
- * object drawn at a screen point (there is no renderer).
+ * Stand-in for the Unity engine: vectors, rotations, colours, transforms, and the raycast that
+ * finds the object drawn at a screen point (there is no renderer).
  */
 using System;
 using System.Linq;
@@ -25,24 +25,37 @@ namespace UnityEngine
     {
         public float x, y, z;
         public Vector3(float x, float y, float z) { this.x = x; this.y = y; this.z = z; }
-        public float magnitude => (float)Math.Sqrt(x * x + y * y + z * z);
         public static Vector3 operator +(Vector3 a, Vector3 b) => new Vector3(a.x + b.x, a.y + b.y, a.z + b.z);
-        public static Vector3 operator -(Vector3 a, Vector3 b) => new Vector3(a.x - b.x, a.y - b.y, a.z - b.z);
-        public static Vector3 operator *(Vector3 a, float d) => new Vector3(a.x * d, a.y * d, a.z * d);
         public override string ToString() => $"({x:0.##}, {y:0.##}, {z:0.##})";
+    }
 
-        // 向きを球面補間し、長さを線形補間する（tは0〜1に丸める）
-        public static Vector3 Slerp(Vector3 a, Vector3 b, float t)
+    public struct Quaternion
+    {
+        public float x, y, z, w;
+        public Quaternion(double x, double y, double z, double w) { this.x = (float)x; this.y = (float)y; this.z = (float)z; this.w = (float)w; }
+
+        // z、x、yの順に回す
+        public static Quaternion Euler(Vector3 e)
+        {
+            double r = Math.PI / 360, cx = Math.Cos(e.x * r), sx = Math.Sin(e.x * r), cy = Math.Cos(e.y * r),
+                sy = Math.Sin(e.y * r), cz = Math.Cos(e.z * r), sz = Math.Sin(e.z * r);
+            return new Quaternion(cy * sx * cz + sy * cx * sz, sy * cx * cz - cy * sx * sz,
+                cy * cx * sz - sy * sx * cz, cy * cx * cz + sy * sx * sz);
+        }
+
+        public Vector3 eulerAngles => new Vector3(
+            (float)(Math.Asin(Math.Clamp(2 * (w * x - y * z), -1f, 1f)) * 180 / Math.PI),
+            (float)(Math.Atan2(2 * (x * z + w * y), 1 - 2 * (x * x + y * y)) * 180 / Math.PI),
+            (float)(Math.Atan2(2 * (x * y + w * z), 1 - 2 * (x * x + z * z)) * 180 / Math.PI));
+
+        // 近い向きを通って球面補間する（tは0〜1に丸める）
+        public static Quaternion Slerp(Quaternion a, Quaternion b, float t)
         {
             t = Math.Clamp(t, 0f, 1f);
-            float la = a.magnitude, lb = b.magnitude;
-            if (la < 1e-6f || lb < 1e-6f) return a + (b - a) * t;
-            Vector3 na = a * (1 / la), nb = b * (1 / lb);
-            float dot = Math.Clamp(na.x * nb.x + na.y * nb.y + na.z * nb.z, -1f, 1f);
-            Vector3 rel = nb - na * dot;
-            Vector3 dir = rel.magnitude < 1e-6f ? na
-                : na * (float)Math.Cos(Math.Acos(dot) * t) + rel * (1 / rel.magnitude) * (float)Math.Sin(Math.Acos(dot) * t);
-            return dir * (la + (lb - la) * t);
+            double dot = a.x * b.x + a.y * b.y + a.z * b.z + a.w * b.w, k = dot < 0 ? -1 : 1;
+            double th = Math.Acos(Math.Min(Math.Abs(dot), 1)), s = Math.Sin(th);
+            double ka = s < 1e-6 ? 1 - t : Math.Sin((1 - t) * th) / s, kb = (s < 1e-6 ? t : Math.Sin(t * th) / s) * k;
+            return new Quaternion(a.x * ka + b.x * kb, a.y * ka + b.y * kb, a.z * ka + b.z * kb, a.w * ka + b.w * kb);
         }
     }
 
@@ -60,6 +73,7 @@ namespace UnityEngine
         public Vector3 position { get => localPosition; set => localPosition = value; }
         public Vector3 localEulerAngles { get => angles; set => angles = new Vector3(Wrap(value.x), Wrap(value.y), Wrap(value.z)); }
         public Vector3 eulerAngles { get => localEulerAngles; set => localEulerAngles = value; }
+        public Quaternion rotation { get => Quaternion.Euler(angles); set => localEulerAngles = value.eulerAngles; }
         public void Rotate(float x, float y, float z) => localEulerAngles = angles + new Vector3(x, y, z);
         static float Wrap(float a) => ((a % 360) + 360) % 360;
     }
