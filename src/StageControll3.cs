@@ -116,7 +116,7 @@ public class StageControll3 : MonoBehaviour
 			startImage.color = new Color(255, 255, 255, 1f - (timer - 2f) / 2f);		//	起動画像フェードアウト
 		}
 
-		if(timer > 4)																//	4秒経過したら
+		if(timer > 4 && timerEvt == 0)												//	4秒経過したら
 		{
 			if(TitleControll.g_info_prestg == 2)									//	ステージ2のクリア状態は
 			{
@@ -138,6 +138,7 @@ public class StageControll3 : MonoBehaviour
 			startPanel.transform.localPosition = new Vector3(5000, -5000, 0);	//	スタートパネルを非表示
 
 			TitleControll.g_info_prestg = 3;									//	情報更新
+			timerEvt = 1;														//	タイマーイベント発行済み
 		}
 
 

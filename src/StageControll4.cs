@@ -119,7 +119,7 @@ public class StageControll4 : MonoBehaviour
             startImage.GetComponent<Image>().color = new Color(255.0f, 255.0f, 255.0f, 1.0f - ((timer - 2.0f) / 2.0f));
         }
       
-        if (timer > 4.0f)
+        if (timer > 4.0f && timerEvt == 0)
         {
             if (TitleControll.g_info_prestg == 3)
             {
@@ -138,6 +138,7 @@ public class StageControll4 : MonoBehaviour
             }
             startPanel.transform.localPosition = new Vector3(5000.0f, -5000.0f, 0.0f);
             TitleControll.g_info_prestg = 4;
+            timerEvt = 1;
         }
 
         if (noticeTimer > 0.0f)

@@ -112,7 +112,7 @@ public class StageControll6 : MonoBehaviour
 	   if (timer > 2) {
 		   startImage.color = new Color(255,255,255,1-(timer-2)/2);
 	   }
-	   if (timer > 4) {
+	   if (timer > 4 && timerEvt == 0) {
 	       if (TitleControll.g_info_prestg == 5) {
 			   objectNo = 26;
 			   srfText.text = "　　　　　　この部屋に強い邪気を\n　　　　　　感じる";
@@ -127,6 +127,7 @@ public class StageControll6 : MonoBehaviour
 			}
 			startPanel.transform.localPosition = new Vector3(5000,-5000,0);
 			TitleControll.g_info_prestg = 6;
+			timerEvt = 1;
 	   }
 	   if (noticeTimer > 0) {
 		   if (noticeTimer < 2.5) {

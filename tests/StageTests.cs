@@ -46,6 +46,25 @@ public class StageTests
         Assert.Equal(stage + 1, TitleControll.g_info_prestg);
     }
 
+    // The start ends at the intro talk's last next, not on the frame after it appears.
+    [Theory]
+    [InlineData("Classroom", 2, 2)]
+    [InlineData("School Restroom_WOMEN", 3, 3)]
+    [InlineData("School Infirmery2", 5, 5)]
+    public void AnIntroTalkKeepsTheStageStartingUntilItEnds(string scene, int stage, short prestg)
+    {
+        Game.Start(scene, stage);
+        TitleControll.g_info_prestg = prestg;
+        var p = new Player(scene);
+        var gc = UnityEngine.Engine.objects.Select(o => o.GetComponent<GameControll>()).First(g => g != null);
+        var isStart = typeof(GameControll).GetField("isStart", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+        p.Do("wait 5");
+        Assert.True((bool)isStart.GetValue(gc));
+        p.Play("click pushNext", "click pushNext", "wait 3");
+        Assert.Contains("nextButton: off screen", p.Next(4));
+        Assert.False((bool)isStart.GetValue(gc));
+    }
+
     [Fact]
     public void S1_TheBulletUnderTheTreeStopsTheZombie()
     {
