@@ -558,6 +558,8 @@ public class OpeningControll : MonoBehaviour {
     private void loadScene()
     {
         TitleControll.g_info_gameStage = 0;
+        loadTimer = 1f;
+        loadPanel.transform.localPosition = new Vector3(0, 0, 0);
 
         SceneManager.LoadSceneAsync("LoadScene");
     }
