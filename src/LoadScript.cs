@@ -72,7 +72,7 @@ public class LoadScript : MonoBehaviour
         // the coroutine paths.
         if (TitleControll.g_info_gameStage == 1)
         {
-            SceneManager.LoadSceneAsync("School Corridor"); ;
+            SceneManager.LoadSceneAsync("School Corridor");
         }
         else if (TitleControll.g_info_gameStage == 2)
         {
@@ -204,7 +204,7 @@ public class LoadScript : MonoBehaviour
     /// </summary>
     IEnumerator StartLoadStage1()
     {
-        var wwwEroor = false;
+        var wwwError = false;
 
         // Unload(false) frees the old bundle's data but leaves objects already loaded from it in
         // place.
@@ -230,7 +230,7 @@ public class LoadScript : MonoBehaviour
             // Handle eventual errors
             if (www.error != null && www.error != string.Empty)
             {
-                wwwEroor = true;
+                wwwError = true;
                 Debug.Log("wwwng");
             }
             else
@@ -247,7 +247,7 @@ public class LoadScript : MonoBehaviour
             if (bundle == null)
             {
                 Debug.Log("bundleng");
-                if (wwwEroor)
+                if (wwwError)
                 {
                     warnText.text = "接続できませんでした\n通信状態を確認してください";
                 }
@@ -276,7 +276,7 @@ public class LoadScript : MonoBehaviour
     /// </summary>
     IEnumerator StartLoadStage8()
     {
-        var wwwEroor = false;
+        var wwwError = false;
 
         if (bundle != null)
         {
@@ -300,7 +300,7 @@ public class LoadScript : MonoBehaviour
             // Handle eventual errors
             if (www.error != null && www.error != string.Empty)
             {
-                wwwEroor = true;
+                wwwError = true;
             }
             else
             {
@@ -311,7 +311,7 @@ public class LoadScript : MonoBehaviour
 
             if (bundle == null)
             {
-                if (wwwEroor)
+                if (wwwError)
                 {
                     warnText.text = "接続できませんでした\n通信状態を確認してください";
                 }

@@ -275,9 +275,9 @@ public class StageControll10 : MonoBehaviour {
         }
 
         // カメラを指定
-        Camera ccamera = mainCamera.GetComponent<Camera>();
+        Camera cam = mainCamera.GetComponent<Camera>();
         // 押した座標のRayを飛ばす
-        Ray ray = ccamera.ScreenPointToRay(gcObject.touchPos);
+        Ray ray = cam.ScreenPointToRay(gcObject.touchPos);
         // RaycastHit型の変数を用意
         RaycastHit hit = new RaycastHit ();
         

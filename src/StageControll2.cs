@@ -121,9 +121,9 @@ public class StageControll2 : MonoBehaviour
 	public void touchObject()
 	{
 		Camera cam = mainCamera.GetComponent<Camera>();
-		Ray ray0 = cam.ScreenPointToRay(gcObject.touchPos);
+		Ray ray = cam.ScreenPointToRay(gcObject.touchPos);
 		RaycastHit hit = new RaycastHit();
-		if(Physics.Raycast(ray0, out hit))
+		if(Physics.Raycast(ray, out hit))
 		{
 			if(hit.collider.gameObject == door01.gameObject)
 			{

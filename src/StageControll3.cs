@@ -162,8 +162,8 @@ public class StageControll3 : MonoBehaviour
 	//	タップした場所に
 	public void touchObject()
 	{
-		Camera cs = mainCamera.GetComponent<Camera>();								//	カメラのコンポーネントを取得
-		Ray ray = cs.ScreenPointToRay( gcObject.touchPos );							//	カメラ視点から、マウスをクリックした位置(x座標, y座標)へのレイを生成
+		Camera cam = mainCamera.GetComponent<Camera>();								//	カメラのコンポーネントを取得
+		Ray ray = cam.ScreenPointToRay( gcObject.touchPos );							//	カメラ視点から、マウスをクリックした位置(x座標, y座標)へのレイを生成
 		RaycastHit hit = new RaycastHit();											//	衝突情報を格納できるRaycastHitを初期化
 		if( Physics.Raycast( ray, out hit ) )										//	生成したレイの位置から、方向へレイを飛ばし、衝突時にはtrueが戻る
 		{
@@ -478,7 +478,7 @@ public class StageControll3 : MonoBehaviour
 	//	表示テキストのさきを表示ボタン
 	public void msgPushNext()
 	{
-		bool fc = false;
+		bool flag = false;
 
 		if(objectNo == 2)			//	ゴミ箱
 		{
@@ -501,7 +501,7 @@ public class StageControll3 : MonoBehaviour
 			}
 			else
 			{
-				fc = true;
+				flag = true;
 			}
 		}
 		else if(objectNo == 3)		//	男の人
@@ -598,7 +598,7 @@ public class StageControll3 : MonoBehaviour
 			}
 			else
 			{
-				fc = true;
+				flag = true;
 			}
 		}
 		else if(objectNo == 8)		//	ロッカー
@@ -620,7 +620,7 @@ public class StageControll3 : MonoBehaviour
 			}
 			else
 			{
-				fc = true;
+				flag = true;
 			}
 		}
 		else if(objectNo == 9)				//	机
@@ -635,7 +635,7 @@ public class StageControll3 : MonoBehaviour
 			}
 			else
 			{
-				fc = true;
+				flag = true;
 			}
 		}
 		else if(objectNo == 10)		//	机カウンター付き
@@ -683,7 +683,7 @@ public class StageControll3 : MonoBehaviour
 			}
 			else
 			{
-				fc = true;
+				flag = true;
 			}
 		}
 		else if(objectNo == 12)		//	照明
@@ -707,7 +707,7 @@ public class StageControll3 : MonoBehaviour
 			}
 			else
 			{
-				fc = true;
+				flag = true;
 			}
 		}
 		else if(objectNo == 13)		//	りなちゃんに移動指示を受けた
@@ -756,16 +756,16 @@ public class StageControll3 : MonoBehaviour
 			{
 				gcObject.endStart();			//	ステージ開始処理
 
-				fc = true;
+				flag = true;
 			}
 		}
 		else
 		{
-			fc = true;
+			flag = true;
 		}
 
 
-		if(fc)
+		if(flag)
 		{
 			gcObject.releaseObject();
 			gcObject.setCharaBlank();										//	キャラクター画像を全部非表示
