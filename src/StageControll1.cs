@@ -424,8 +424,8 @@ public  AudioSource     bgm01;
 
     if (TitleControll.g_info_gameStage != 0) return;
 
-    // When f is set, the close-up view is closed at the end of the method.
-    bool f = false;
+    // When flag is set, the close-up view is closed at the end of the method.
+    bool flag = false;
 
     if (objectNo == 6) {
         // One branch runs per press; nextEvt 1 to 10 plays the death, the victory text, the voiced
@@ -498,12 +498,11 @@ public  AudioSource     bgm01;
             PlayerPrefs.SetInt("Select", TitleControll.g_info_selectStage);
             PlayerPrefs.Save();
             gcObject.endGameControll();
-            string sceneName = "LoadScene";
             // The scene change is asynchronous; the game control has already been ended and
             // nextButton hidden.
-            UnityEngine.SceneManagement.SceneManager.LoadSceneAsync(sceneName);
+            UnityEngine.SceneManagement.SceneManager.LoadSceneAsync("LoadScene");
         } else {
-            f = true;
+            flag = true;
         }
     } else if (objectNo == 10) {
         // The first press after the remark tilts the sub camera 45 degrees down toward the root,
@@ -523,14 +522,14 @@ public  AudioSource     bgm01;
             // zoomCnt becomes 1, so the next press closes the view.
             zoomCnt ++;
         } else {
-            f = true;
+            flag = true;
         }
     } else {
         // Every other object closes on its first press after the remark.
-        f = true;
+        flag = true;
     }
     
-    if (f) {
+    if (flag) {
       // Closing undoes the selection: release the object, blank the portrait, turn off both sub
       // cameras, clear the text, reset objectNo and hide nextButton.
       gcObject.releaseObject();

@@ -95,8 +95,8 @@ public class StageControll4 : MonoBehaviour
         nextButton.transform.localPosition = new Vector3(5000.0f, -5000.0f, 0.0f);
 
         startPanel.transform.localPosition = new Vector3(0.0f, 0.0f, 0.0f);
-        startImage.GetComponent<Image>().sprite = startSprite;
-        stageImage.GetComponent<Image>().sprite = stageSprite;
+        startImage.sprite = startSprite;
+        stageImage.sprite = stageSprite;
 
         gcObject.setCharaBlank();
         gcObject.setChara2Blank();
@@ -116,7 +116,7 @@ public class StageControll4 : MonoBehaviour
         
         if (timer > 2.0f)
         {
-            startImage.GetComponent<Image>().color = new Color(255.0f, 255.0f, 255.0f, 1.0f - ((timer - 2.0f) / 2.0f));
+            startImage.color = new Color(255.0f, 255.0f, 255.0f, 1.0f - ((timer - 2.0f) / 2.0f));
         }
       
         if (timer > 4.0f && timerEvt == 0)

@@ -575,7 +575,7 @@ public class StageControll8 : MonoBehaviour {
 				//ステージステップを初期化する
 				TitleControll.g_info_gameStep = 0;
 				//ステージ情報を更新する
-				TitleControll.g_info_selectStage = (short)( TitleControll.g_info_selectStage | 128 );
+				TitleControll.g_info_selectStage |= 128;
 				//アニメーションを終了する
 				gcObject.endAnim();
 				//NEXTボタンを非表示する
@@ -687,7 +687,7 @@ public class StageControll8 : MonoBehaviour {
 				srfText.text = "カチッ";
 				//主人公を非表示にする。
 				gcObject.setCharaBlank();
-				TitleControll.g_info_gameStep = (short)( TitleControll.g_info_gameStep | 1 );
+				TitleControll.g_info_gameStep |= 1;
 			}else if( zoomCnt == 2 ){
 				gcObject.SndSePlay("warn");
 				zoomCnt = 0;
@@ -702,7 +702,7 @@ public class StageControll8 : MonoBehaviour {
 				srfText.text = "カチッ";
 				//主人公を非表示にする。
 				gcObject.setCharaBlank();
-				TitleControll.g_info_gameStep = (short)( TitleControll.g_info_gameStep | 2 );
+				TitleControll.g_info_gameStep |= 2;
 			}else if( zoomCnt == 2 ){
 				gcObject.SndSePlay("warn");
 				zoomCnt = 0;
@@ -717,7 +717,7 @@ public class StageControll8 : MonoBehaviour {
 				srfText.text = "カチッ";
 				//主人公を非表示にする。
 				gcObject.setCharaBlank();
-				TitleControll.g_info_gameStep = (short)( TitleControll.g_info_gameStep | 4 );
+				TitleControll.g_info_gameStep |= 4;
 			}else if( zoomCnt == 2 ){
 				gcObject.SndSePlay("warn");
 				zoomCnt = 0;
@@ -738,7 +738,7 @@ public class StageControll8 : MonoBehaviour {
 				srfText.text = "カチッ";
 				//主人公を非表示にする。
 				gcObject.setCharaBlank();
-				TitleControll.g_info_gameStep = (short)( TitleControll.g_info_gameStep | 8 );
+				TitleControll.g_info_gameStep |= 8;
 			}else if( zoomCnt == 3 ){
 				gcObject.SndSePlay("item");
 				zoomCnt = 0;

@@ -189,7 +189,7 @@ public class StageControll9: MonoBehaviour
                 this.objectNo = 7;
                 this.zoomCnt = 0;
             }
-            if((this.objectNo) > 0) {
+            if(this.objectNo > 0) {
                 this.gcObject.setStateSelect();
             }
         }
@@ -343,7 +343,7 @@ public class StageControll9: MonoBehaviour
                 this.nextButton.transform.localPosition =
                             new Vector3(5000f, -5000f, 0f);
                 this.gcObject.loadShow();
-                PlayerPrefs.SetInt("Select", (int)(TitleControll.g_info_selectStage));
+                PlayerPrefs.SetInt("Select", TitleControll.g_info_selectStage);
                 PlayerPrefs.Save();
                 this.gcObject.endGameControll();
                 SceneManager.LoadSceneAsync("LoadScene");

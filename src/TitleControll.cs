@@ -397,7 +397,7 @@ public class TitleControll : MonoBehaviour {
 	/// </summary>
 	public static void itemAdd(short kind)
 	{
-		if (g_info_itemCnt < (8)) {
+		if (g_info_itemCnt < 8) {
 			g_info_item [g_info_itemCnt] = kind;
 			g_info_itemCnt++;
 		}
